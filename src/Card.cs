@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class Card : MonoBehaviour{
-    public int Height = 0;
-    public int Weight = 0;
-    public int Strength = 0;
-    public int Speed = 0;
-    public int Titles = 0;
-    public int Popularity = 0;
+    public int HeightNumber = 0;
+    public int WeightNumber = 0;
+    public int StrengthNumber = 0;
+    public int SpeedNumber = 0;
+    public int WorldTitles = 0;
+    public int Followers = 0;
     /// <summary>
     /// Stat fields default to zero until set on the instance.
     /// </summary>
