@@ -76,6 +76,13 @@ public class Controller : MonoBehaviour {
 			Player2CardTotal.GetComponent<Text>().text = (x+2).ToString();
 		}
 		
+		// Each deal starts afresh, a tie's new deal too: no card is picked yet and each deck
+		// will hold 15.
+		for (int Unpick=1; Unpick <= 30; Unpick++){
+			Cards[Unpick].GetComponent<Card>().Picked=false;
+		}
+		Player1Deck.GetComponent<Player>().DeckTotal = 15;
+		Player2Deck.GetComponent<Player>().DeckTotal = 15;
 		for (int Pick15=1; Pick15 <= 15; Pick15++){
 			// Random.Range with int arguments excludes the upper bound, so indices run 1..30 and
 			// Cards[0] is never dealt. Cards must hold at least 31 entries.
@@ -380,8 +387,10 @@ var Player2CardNumber = System.Convert.ToInt32(result2);
 	/// </summary>
 	public void PushDeckForward(){
 		Player1Deck.GetComponent<Player>().LiveCard = Player1Deck.GetComponent<Player>().Deck[1];
+		Player1Card.GetComponent<SpriteRenderer>().sprite = Cards[Player1Deck.GetComponent<Player>().LiveCard].GetComponent<SpriteRenderer>().sprite;
 		Player1Deck.GetComponent<Player>().Deck[1] = 0;
 		Player2Deck.GetComponent<Player>().LiveCard = Player2Deck.GetComponent<Player>().Deck[1];
+		Player2Card.GetComponent<SpriteRenderer>().sprite = Cards[Player2Deck.GetComponent<Player>().LiveCard].GetComponent<SpriteRenderer>().sprite;
 		Player2Deck.GetComponent<Player>().Deck[1] = 0;
 		// The copy runs upward, so each slot is read before it is overwritten. Running it downward
 		// would smear one value across the whole deck.
