@@ -32,13 +32,7 @@ public class Table {
 		for (int i = 1; i <= 30; i++){
 			var card = new GameObject("Card" + i);
 			card.AddComponent<SpriteRenderer>().sprite = new Sprite { name = i + "_0" };
-			var stat = card.AddComponent<Card>();
-			stat.HeightNumber = stats[i - 1][0];
-			stat.WeightNumber = stats[i - 1][1];
-			stat.StrengthNumber = stats[i - 1][2];
-			stat.SpeedNumber = stats[i - 1][3];
-			stat.WorldTitles = stats[i - 1][4];
-			stat.Followers = stats[i - 1][5];
+			SetStats(card.AddComponent<Card>(), stats[i - 1]);
 			Controller.Cards[i] = card;
 		}
 		Controller.Back = new Sprite { name = "Back" };
@@ -73,6 +67,18 @@ public class Table {
 		new GameObject("Select").AddComponent<AudioSource>();
 		Backdrop = Place("Backdrop", 0, 0).AddComponent<Ambience>();
 		Backdrop.Speed = 0.05f;
+	}
+
+	/// <summary>
+	/// Gives a card six stats in Card's order.
+	/// </summary>
+	public static void SetStats(Card card, int[] stats){
+		card.HeightNumber = stats[0];
+		card.WeightNumber = stats[1];
+		card.StrengthNumber = stats[2];
+		card.SpeedNumber = stats[3];
+		card.WorldTitles = stats[4];
+		card.Followers = stats[5];
 	}
 
 	static GameObject Place(string name, float x, float y){

@@ -15,8 +15,8 @@ namespace UnityEngine {
 	/// </summary>
 	public static class Engine {
 		public const float deltaTime = 0.02f;
-		public static float time;
-		public static int frameCount;
+		static float time;
+		static int frameCount;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Routine> routines = new List<Routine>();
 

@@ -32,13 +32,7 @@ public class GameTests {
 	static string Counter(GameObject total) => total.GetComponent<Text>().text;
 
 	static void SetStats(Table table, int number, int[] stats){
-		var card = table.Controller.Cards[number].GetComponent<Card>();
-		card.HeightNumber = stats[0];
-		card.WeightNumber = stats[1];
-		card.StrengthNumber = stats[2];
-		card.SpeedNumber = stats[3];
-		card.WorldTitles = stats[4];
-		card.Followers = stats[5];
+		Table.SetStats(table.Controller.Cards[number].GetComponent<Card>(), stats);
 	}
 
 	// Gives the two face-up cards these stats, presses the first category offered and plays on to
