@@ -179,60 +179,60 @@ var Player2CardNumber = System.Convert.ToInt32(result2);
 
 		switch(CategorySelection){
 			case "Height":
-				if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).HeightNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber){
+				if (Cards[Player1CardNumber].GetComponent<Card>().HeightNumber>Cards[Player2CardNumber].GetComponent<Card>().HeightNumber){
 					StartCoroutine(PlayerWins());
 				}
-				else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).HeightNumber<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber){
+				else if (Cards[Player1CardNumber].GetComponent<Card>().HeightNumber<Cards[Player2CardNumber].GetComponent<Card>().HeightNumber){
 					StartCoroutine(ComputerWins());
 				} else {
 					StartCoroutine(SetUp());
 				}
 			break;
 			case "Weight":
-				if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WeightNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WeightNumber){
+				if (Cards[Player1CardNumber].GetComponent<Card>().WeightNumber>Cards[Player2CardNumber].GetComponent<Card>().WeightNumber){
 					StartCoroutine(PlayerWins());
 				}
-				else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WeightNumber<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WeightNumber){
+				else if (Cards[Player1CardNumber].GetComponent<Card>().WeightNumber<Cards[Player2CardNumber].GetComponent<Card>().WeightNumber){
 					StartCoroutine(ComputerWins());
 				} else {
 					StartCoroutine(SetUp());
 				}
 			break;
 			case "Strength":
-				if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).StrengthNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).StrengthNumber){
+				if (Cards[Player1CardNumber].GetComponent<Card>().StrengthNumber>Cards[Player2CardNumber].GetComponent<Card>().StrengthNumber){
 					StartCoroutine(PlayerWins());
 				}
-				else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).StrengthNumber<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).StrengthNumber){
+				else if (Cards[Player1CardNumber].GetComponent<Card>().StrengthNumber<Cards[Player2CardNumber].GetComponent<Card>().StrengthNumber){
 					StartCoroutine(ComputerWins());
 				} else {
 					StartCoroutine(SetUp());
 				}
 			break;
 			case "Speed":
-				if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).SpeedNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).SpeedNumber){
+				if (Cards[Player1CardNumber].GetComponent<Card>().SpeedNumber>Cards[Player2CardNumber].GetComponent<Card>().SpeedNumber){
 					StartCoroutine(PlayerWins());
 				}
-				else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).SpeedNumber<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).SpeedNumber){
+				else if (Cards[Player1CardNumber].GetComponent<Card>().SpeedNumber<Cards[Player2CardNumber].GetComponent<Card>().SpeedNumber){
 					StartCoroutine(ComputerWins());
 				} else {
 					StartCoroutine(SetUp());
 				}
 			break;
 			case "Titles":
-				if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WorldTitles>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WorldTitles){
+				if (Cards[Player1CardNumber].GetComponent<Card>().WorldTitles>Cards[Player2CardNumber].GetComponent<Card>().WorldTitles){
 					StartCoroutine(PlayerWins());
 				}
-				else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WorldTitles<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WorldTitles){
+				else if (Cards[Player1CardNumber].GetComponent<Card>().WorldTitles<Cards[Player2CardNumber].GetComponent<Card>().WorldTitles){
 					StartCoroutine(ComputerWins());
 				} else {
 					StartCoroutine(SetUp());
 				}
 			break;
 			case "Popularity":
-				if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).Followers>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).Followers){
+				if (Cards[Player1CardNumber].GetComponent<Card>().Followers>Cards[Player2CardNumber].GetComponent<Card>().Followers){
 					StartCoroutine(PlayerWins());
 				}
-				else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).Followers<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).Followers){
+				else if (Cards[Player1CardNumber].GetComponent<Card>().Followers<Cards[Player2CardNumber].GetComponent<Card>().Followers){
 					StartCoroutine(ComputerWins());
 				} else {
 					StartCoroutine(SetUp());
@@ -424,11 +424,11 @@ var Player2CardNumber = System.Convert.ToInt32(result2);
 // If Player1Card has the higher strength, Strength is the only option, unless the stronger card
 // also meets the tall, titled, fast and popular test against a short, light, untitled opponent. In
 // that case every category except Strength is enabled.
-if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).StrengthNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).StrengthNumber){
-	if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).HeightNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber &&
-	((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WorldTitles>6 && ((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).SpeedNumber>6 
-	&& ((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).Followers>1000 && ((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber<170 && 
-	((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WeightNumber<55 && ((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WorldTitles<1){
+if (Cards[Player1CardNumber].GetComponent<Card>().StrengthNumber>Cards[Player2CardNumber].GetComponent<Card>().StrengthNumber){
+	if (Cards[Player1CardNumber].GetComponent<Card>().HeightNumber>Cards[Player2CardNumber].GetComponent<Card>().HeightNumber &&
+	Cards[Player1CardNumber].GetComponent<Card>().WorldTitles>6 && Cards[Player1CardNumber].GetComponent<Card>().SpeedNumber>6 
+	&& Cards[Player1CardNumber].GetComponent<Card>().Followers>1000 && Cards[Player2CardNumber].GetComponent<Card>().HeightNumber<170 && 
+	Cards[Player2CardNumber].GetComponent<Card>().WeightNumber<55 && Cards[Player2CardNumber].GetComponent<Card>().WorldTitles<1){
 		HeightButton.GetComponent<Button>().interactable = true;
 		WeightButton.GetComponent<Button>().interactable = true;
 		StrengthButton.GetComponent<Button>().interactable = false;
@@ -443,35 +443,35 @@ if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).StrengthNumber>
 		TitlesButton.GetComponent<Button>().interactable = false;
 		PopularityButton.GetComponent<Button>().interactable = false;
 	}
-} else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).HeightNumber>((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber &&
-((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WorldTitles>6 && ((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).SpeedNumber>6 
-&& ((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).Followers>1000 && ((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber<170 && 
-((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WeightNumber<55 && ((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).WorldTitles<1){
+} else if (Cards[Player1CardNumber].GetComponent<Card>().HeightNumber>Cards[Player2CardNumber].GetComponent<Card>().HeightNumber &&
+Cards[Player1CardNumber].GetComponent<Card>().WorldTitles>6 && Cards[Player1CardNumber].GetComponent<Card>().SpeedNumber>6 
+&& Cards[Player1CardNumber].GetComponent<Card>().Followers>1000 && Cards[Player2CardNumber].GetComponent<Card>().HeightNumber<170 && 
+Cards[Player2CardNumber].GetComponent<Card>().WeightNumber<55 && Cards[Player2CardNumber].GetComponent<Card>().WorldTitles<1){
 	HeightButton.GetComponent<Button>().interactable = false;
 	WeightButton.GetComponent<Button>().interactable = false;
 	StrengthButton.GetComponent<Button>().interactable = true;
 	SpeedButton.GetComponent<Button>().interactable = false;
 	TitlesButton.GetComponent<Button>().interactable = false;
 	PopularityButton.GetComponent<Button>().interactable = false;
-} else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).HeightNumber<((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).HeightNumber &&
-((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).WeightNumber>70 && ((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).StrengthNumber<7
-&& ((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).SpeedNumber>5){
+} else if (Cards[Player1CardNumber].GetComponent<Card>().HeightNumber<Cards[Player2CardNumber].GetComponent<Card>().HeightNumber &&
+Cards[Player1CardNumber].GetComponent<Card>().WeightNumber>70 && Cards[Player2CardNumber].GetComponent<Card>().StrengthNumber<7
+&& Cards[Player2CardNumber].GetComponent<Card>().SpeedNumber>5){
 	HeightButton.GetComponent<Button>().interactable = false;
 	WeightButton.GetComponent<Button>().interactable = true;
 	StrengthButton.GetComponent<Button>().interactable = false;
 	SpeedButton.GetComponent<Button>().interactable = false;
 	TitlesButton.GetComponent<Button>().interactable = false;
 	PopularityButton.GetComponent<Button>().interactable = false;
-} else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).StrengthNumber>8 &&
-((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).Followers<3000){
+} else if (Cards[Player1CardNumber].GetComponent<Card>().StrengthNumber>8 &&
+Cards[Player1CardNumber].GetComponent<Card>().Followers<3000){
 	HeightButton.GetComponent<Button>().interactable = false;
 	WeightButton.GetComponent<Button>().interactable = false;
 	StrengthButton.GetComponent<Button>().interactable = true;
 	SpeedButton.GetComponent<Button>().interactable = false;
 	TitlesButton.GetComponent<Button>().interactable = false;
 	PopularityButton.GetComponent<Button>().interactable = false;
-} else if (((Card) Cards[Player1CardNumber].GetComponent(typeof(Card))).SpeedNumber>7.5 &&
-((Card) Cards[Player2CardNumber].GetComponent(typeof(Card))).SpeedNumber<7.5){
+} else if (Cards[Player1CardNumber].GetComponent<Card>().SpeedNumber>7.5 &&
+Cards[Player2CardNumber].GetComponent<Card>().SpeedNumber<7.5){
 	HeightButton.GetComponent<Button>().interactable = false;
 	WeightButton.GetComponent<Button>().interactable = false;
 	StrengthButton.GetComponent<Button>().interactable = false;

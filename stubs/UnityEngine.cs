@@ -132,10 +132,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component {
 			return components.OfType<T>().FirstOrDefault();
 		}
-
-		public Component GetComponent(Type type){
-			return components.FirstOrDefault(type.IsInstanceOfType);
-		}
 	}
 
 	public class Component {
