@@ -66,8 +66,8 @@ public class Controller : MonoBehaviour {
 		for (int x=0; x < 14; x++){
 			// The card is snapped above the screen and then tweened to its deck, so each pass
 			// plays as one card being dealt.
-			Player1Card.transform.position = Player1Card.transform.position = new Vector3(Player1Card.transform.position.x, OffScreenYLocation.transform.position.y, Player1Card.transform.position.z);
-			Player2Card.transform.position = Player2Card.transform.position = new Vector3(Player2Card.transform.position.x, OffScreenYLocation.transform.position.y, Player2Card.transform.position.z);
+			Player1Card.transform.position = new Vector3(Player1Card.transform.position.x, OffScreenYLocation.transform.position.y, Player1Card.transform.position.z);
+			Player2Card.transform.position = new Vector3(Player2Card.transform.position.x, OffScreenYLocation.transform.position.y, Player2Card.transform.position.z);
 			iTween.MoveTo(Player1Card, iTween.Hash("position", Player1DeckLocation.transform.position, "time", 0.1f, "easetype", iTween.EaseType.linear));
 			iTween.MoveTo(Player2Card, iTween.Hash("position", Player2DeckLocation.transform.position, "time", 0.1f, "easetype", iTween.EaseType.linear));
 			yield return new WaitForSeconds(0.2f);
@@ -258,9 +258,9 @@ var Player2CardNumber = System.Convert.ToInt32(result2);
 		yield return new WaitForSeconds(0.75f);
 		Player1Card.GetComponent<SpriteRenderer>().sprite = Back;
 		Player2Card.GetComponent<SpriteRenderer>().sprite = Back;
-		Player1Card.transform.position = Player1Card.transform.position = new Vector3(Player1Card.transform.position.x, Player1DeckLocation.transform.position.y, Player1Card.transform.position.z);
+		Player1Card.transform.position = new Vector3(Player1Card.transform.position.x, Player1DeckLocation.transform.position.y, Player1Card.transform.position.z);
 		Player1Card.transform.localScale = Player1DeckLocation.transform.localScale;
-		Player2Card.transform.position = Player2Card.transform.position = new Vector3(Player2Card.transform.position.x, Player1DeckLocation.transform.position.y, Player2Card.transform.position.z);
+		Player2Card.transform.position = new Vector3(Player2Card.transform.position.x, Player1DeckLocation.transform.position.y, Player2Card.transform.position.z);
 		Player2Card.transform.localScale = Player1DeckLocation.transform.localScale;
 		// The sorting orders are 1 and 0 during the move, so Player1Card draws over Player2Card.
 		// They are raised to 10 and 9 once the cards have arrived.
@@ -310,9 +310,9 @@ var Player2CardNumber = System.Convert.ToInt32(result2);
 		yield return new WaitForSeconds(0.75f);
 		Player1Card.GetComponent<SpriteRenderer>().sprite = Back;
 		Player2Card.GetComponent<SpriteRenderer>().sprite = Back;
-		Player1Card.transform.position = Player1Card.transform.position = new Vector3(Player1Card.transform.position.x, Player1DeckLocation.transform.position.y, Player1Card.transform.position.z);
+		Player1Card.transform.position = new Vector3(Player1Card.transform.position.x, Player1DeckLocation.transform.position.y, Player1Card.transform.position.z);
 		Player1Card.transform.localScale = Player1DeckLocation.transform.localScale;
-		Player2Card.transform.position = Player2Card.transform.position = new Vector3(Player2Card.transform.position.x, Player1DeckLocation.transform.position.y, Player2Card.transform.position.z);
+		Player2Card.transform.position = new Vector3(Player2Card.transform.position.x, Player1DeckLocation.transform.position.y, Player2Card.transform.position.z);
 		Player2Card.transform.localScale = Player1DeckLocation.transform.localScale;
 		Player1Card.GetComponent<Renderer>().sortingOrder = 1;
 		Player2Card.GetComponent<Renderer>().sortingOrder = 0;
