@@ -102,13 +102,13 @@ public class Controller : MonoBehaviour {
 
 		// This is the next free slot in Player1Deck, and it starts at 1 to match the 1-based deck
 		// layout.
-		int OpponentList=1;
+		int NextFreeSlot=1;
 		// Every card not taken above goes to Player1Deck in index order, filling slots 1..15.
 		for (int Pick2=1; Pick2 <= 30; Pick2++){
 			if (Cards[Pick2].GetComponent<Card>().Picked == false){
 				Cards[Pick2].GetComponent<Card>().Picked=true;
-				Player1Deck.GetComponent<Player>().Deck[OpponentList]=Pick2;
-				OpponentList = OpponentList+1;
+				Player1Deck.GetComponent<Player>().Deck[NextFreeSlot]=Pick2;
+				NextFreeSlot = NextFreeSlot+1;
 			}
 		}
 		yield return new WaitForSeconds(1f);
@@ -167,13 +167,13 @@ foreach (var button in buttons)
 	button.GetComponent<Button>().interactable = false;
 }
 
-var Player1CardScript = Player1Card.GetComponent<SpriteRenderer>().sprite.name;
-var result1 = System.Text.RegularExpressions.Regex.Replace(Player1CardScript, @"_(\d+)", @"$1");
+var Player1SpriteName = Player1Card.GetComponent<SpriteRenderer>().sprite.name;
+var result1 = System.Text.RegularExpressions.Regex.Replace(Player1SpriteName, @"_(\d+)", @"$1");
 result1 = result1.Remove(result1.Length-1);
 var Player1CardNumber = System.Convert.ToInt32(result1);
 
-var Player2CardScript = Player2Card.GetComponent<SpriteRenderer>().sprite.name;
-var result2 = System.Text.RegularExpressions.Regex.Replace(Player2CardScript, @"_(\d+)", @"$1");
+var Player2SpriteName = Player2Card.GetComponent<SpriteRenderer>().sprite.name;
+var result2 = System.Text.RegularExpressions.Regex.Replace(Player2SpriteName, @"_(\d+)", @"$1");
 result2 = result2.Remove(result2.Length-1);
 var Player2CardNumber = System.Convert.ToInt32(result2);
 
@@ -411,13 +411,13 @@ foreach (var button in buttons)
 {
 	button.GetComponent<Button>().interactable = false;
 }
-var Player1CardScript = Player1Card.GetComponent<SpriteRenderer>().sprite.name;
-var result1 = System.Text.RegularExpressions.Regex.Replace(Player1CardScript, @"_(\d+)", @"$1");
+var Player1SpriteName = Player1Card.GetComponent<SpriteRenderer>().sprite.name;
+var result1 = System.Text.RegularExpressions.Regex.Replace(Player1SpriteName, @"_(\d+)", @"$1");
 result1 = result1.Remove(result1.Length-1);
 var Player1CardNumber = System.Convert.ToInt32(result1);
 
-var Player2CardScript = Player2Card.GetComponent<SpriteRenderer>().sprite.name;
-var result2 = System.Text.RegularExpressions.Regex.Replace(Player2CardScript, @"_(\d+)", @"$1");
+var Player2SpriteName = Player2Card.GetComponent<SpriteRenderer>().sprite.name;
+var result2 = System.Text.RegularExpressions.Regex.Replace(Player2SpriteName, @"_(\d+)", @"$1");
 result2 = result2.Remove(result2.Length-1);
 var Player2CardNumber = System.Convert.ToInt32(result2);
 
