@@ -23,7 +23,7 @@ public class Ambience : MonoBehaviour{
             yield return null;
             // Checked after the frame yields; once x drops below -10 the element jumps back to x =
             // 10, so it loops across a 20-unit span.
-            if( !(this.transform.position.x >= -10)){
+            if (this.transform.position.x < -10){
                 Vector3 reset = this.transform.position;
                 reset.x = 10;
                 this.transform.position = reset;
